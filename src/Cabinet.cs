@@ -1,0 +1,13 @@
+/*
+ * A scene object whose click handler is empty, so clicking it does nothing.
+ */
+using UnityEngine;
+
+public class Cabinet : GameObjectsBase
+{
+    public override void OnClick()
+    {
+
+    }
+
+}

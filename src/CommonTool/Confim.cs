@@ -1,0 +1,7 @@
+/*
+ * Declares Confim, a parameterless delegate returning void, in CommonTool.
+ */
+namespace CommonTool
+{
+    public delegate void Confim();
+}

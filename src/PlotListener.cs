@@ -1,0 +1,19 @@
+/*
+ * An empty component: Start and Update do nothing.
+ */
+using UnityEngine;
+
+public class PlotListener : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
