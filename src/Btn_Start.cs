@@ -39,7 +39,7 @@ public class Btn_Start : MonoBehaviour
         AndroidFileHelper.ReadFileOrCreat("GoodsInfoList");
 
         AndroidFileHelper.DeleteFile("PlayerGoodsList");
-        AndroidFileHelper.ReadFileOrCreat("PlayerGoodsListt");
+        AndroidFileHelper.ReadFileOrCreat("PlayerGoodsList");
 
 
     }

@@ -43,12 +43,8 @@ public class CameraEffect : MonoBehaviour
             m_day = day;
             //更新天气
             m_weatherType = GameWeather.Instance.m_weather;
-            //判定是否雨天，开启雨的效果
-            if (m_weatherType==WeatherType.Rain)
-            {
-                // This line runs only when it rains, so it only ever switches the effect on.
-                m_rain_effect.SetActive(m_weatherType==WeatherType.Rain);
-            }
+            //雨天开启雨的效果，否则关闭
+            m_rain_effect.SetActive(m_weatherType==WeatherType.Rain);
         }
     }
 

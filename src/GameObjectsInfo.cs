@@ -239,6 +239,6 @@ public class GameObjectsInfo : MonoBehaviour
             all += "\n" +one ;
         }
 
-        DataBase.WriteCsv(fileName,all);
+        DataBase.WriteCsv(fileName,all + "\n");
     }
 }

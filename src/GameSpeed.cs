@@ -10,7 +10,7 @@ public class GameSpeed : MonoBehaviour {
     // Use this for initialization
     void Start () {
 	}
-    void Unpdate()
+    void Update()
     {
         if (Input.GetKey(KeyCode.Y))
         {
@@ -20,7 +20,7 @@ public class GameSpeed : MonoBehaviour {
         {
             General();
         }
-        if (Input.GetKey(KeyCode.U))
+        if (Input.GetKey(KeyCode.I))
         {
             SpeedUp();
         }

@@ -102,6 +102,7 @@ public class Player : MonoBehaviour
         floatChinese = PlayerPrefs.GetFloat("Player_Subject_Chinese");
         floatMath = PlayerPrefs.GetFloat("Player_Subject_Math");
         floatEnglish = PlayerPrefs.GetFloat("Player_Subject_English");
+        OtherSub = PlayerPrefs.GetFloat("Player_Subject_OtherSub");
         intBag = PlayerPrefs.GetInt("Player_Bag");
         intSkillPoints = PlayerPrefs.GetInt("Player_SkillPoints");
     }
