@@ -59,6 +59,10 @@ namespace UnityStub
 
         public static List<GameObject> Roots() => roots.Where(r => !r.destroyed).ToList();
 
+        /// <summary>The camera image handed to OnRenderImage each frame, and the screen it is copied to.</summary>
+        public static RenderTexture RenderSource => source;
+        public static RenderTexture RenderTarget => target;
+
         public static GameObject FindPath(string path)
         {
             var parts = path.Split(new[] { '/' }, 2);
@@ -497,7 +501,7 @@ namespace UnityStub
             var list = new List<FieldInfo>();
             for (Type t = type; t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsNotSerialized && Serializable(f.FieldType))
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsDefined(typeof(NonSerializedAttribute)) && Serializable(f.FieldType))
                         list.Add(f);
             return fieldCache[type] = list.ToArray();
         }
