@@ -291,7 +291,7 @@ namespace UnityStub
                 if (!root.kept) CallOnDestroy(root);
             foreach (var root in roots.ToArray())
                 if (!root.kept) { roots.Remove(root); MarkDestroyed(root); }
-            activeScene = new Scene(scene.name, index);
+            activeScene = new Scene(scene.name);
             sceneLoaded = true;
             building = true;
             try { scene.builder(); }
@@ -520,8 +520,7 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; }
-        public int buildIndex { get; }
-        public Scene(string name, int buildIndex) { this.name = name; this.buildIndex = buildIndex; }
+        public Scene(string name) { this.name = name; }
     }
 
     public static class SceneManager

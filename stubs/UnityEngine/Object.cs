@@ -60,7 +60,6 @@ namespace UnityEngine
         public Transform transform { get; internal set; }
         public GameObject gameObject => this;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
         internal GameObject(string name, bool register)
         {
@@ -105,17 +104,15 @@ namespace UnityEngine
             else components.Add(c);
         }
 
-        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-
-        public Component AddComponent(Type type)
+        public T AddComponent<T>() where T : Component
         {
-            if (type == typeof(RectTransform) && transform is RectTransform) return transform;
-            var c = (Component)Activator.CreateInstance(type, true);
+            if (typeof(T) == typeof(RectTransform) && transform is RectTransform) return (T)(Component)transform;
+            var c = (Component)Activator.CreateInstance(typeof(T), true);
             if (c is Graphic || c is Canvas || c is UI.Slider || c is UI.Button)
                 if (!(transform is RectTransform)) Attach(new RectTransform());
             Attach(c);
             Engine.WakeComponent(c);
-            return c;
+            return (T)c;
         }
 
         public T GetComponent<T>()
@@ -203,7 +200,6 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -244,8 +240,6 @@ namespace UnityEngine
                 else Engine.AddRoot(gameObject);
             }
         }
-
-        public void SetParent(Transform p) { parent = p; }
 
         public Vector3 position
         {
