@@ -474,7 +474,6 @@ namespace UnityStub
             {
                 object v = f.GetValue(original);
                 if (v is Array a) v = a.Clone();
-                else if (v is IList list && v.GetType().IsGenericType) v = Activator.CreateInstance(v.GetType(), list);
                 f.SetValue(copy, v);
             }
             copied.Add(copy);
@@ -509,7 +508,6 @@ namespace UnityStub
         static bool Serializable(Type t)
         {
             if (t.IsArray) return Serializable(t.GetElementType());
-            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
             return t.IsPrimitive || t.IsEnum || t == typeof(string) || (t.IsValueType && !t.IsGenericType) || typeof(Object).IsAssignableFrom(t);
         }
     }
