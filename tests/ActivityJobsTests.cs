@@ -34,7 +34,6 @@ public class ActivityJobsTests : GameTest
     static Player P => Player._instance;
     static GameManager GM => GameManager.Instance;
     static bool Visible(string path) => Engine.FindPath(path).GetComponent<SpriteRenderer>().enabled;
-    static bool Active(string path) => Engine.FindPath(path).activeInHierarchy;
     static float Subjects => P.floatChinese + P.floatMath + P.floatEnglish + P.OtherSub;
 
     [Fact]

@@ -13,7 +13,6 @@ public class CallJobsTests : GameTest
 {
     static readonly string ItemTable = Path.Combine(Application.streamingAssetsPath, "ObjectsInfoList.csv");
 
-    void Loaded() => Do("wait 5", "click Canvas/Btn_Start", "click Canvas/Select/Btn_SelectOK", "wait 3");
 
     int Copies(string clip) => Engine.FindPath("Audio").GetComponentsInChildren<AudioSource>().Count(s => s.name == clip);
 
@@ -51,7 +50,7 @@ public class CallJobsTests : GameTest
     [Fact]
     public void J29_ItemTableLoadsIsQueriedAndWrittenBackWithEveryRow() => KeepingItemTable(() =>
     {
-        Loaded();
+        NewGame();
         var info = GameObjectsInfo._instance;
         Assert.Equal(2, info.AllObjectsCount());
         Assert.Equal((30f, "香喷喷的披萨"), (info.QueryData(1001).price_buy, info.QueryData(1001).infoForPlayer));
@@ -82,10 +81,10 @@ public class CallJobsTests : GameTest
     [Fact]
     public void J30_TheNotePanelShowsTheTestAchievement()
     {
-        Loaded();
-        Do("drag Player/UI/ScreenSaver/BG 400", "wait 2", "click Player/UI/Panel_Top/Btn_Bag", "wait 1",
-           "click Player/UI/Bag/Bag/PhoneItem", "wait 1", "click Player/UI/Phone/Phone/Panel0/Btn_Open", "wait 0.5",
-           "click Player/UI/Phone/Phone/Panel1/Btn_Note", "wait 0.5");
+        NewGame();
+        Do("drag Player/UI/ScreenSaver/BG 400", "wait 2");
+        OpenPhone("Btn_Note");
+        Do("wait 0.5");
         var show = Show();
         Assert.Contains("text: Player/UI/Phone/Phone/Panel3/Achievement(Clone)/Title = test", show);
         Assert.Contains("text: Player/UI/Phone/Phone/Panel3/Achievement(Clone)/Status = Earn", show);
@@ -95,7 +94,7 @@ public class CallJobsTests : GameTest
     [Fact]
     public void J31_AFloatingValueRisesAndIsDestroyed()
     {
-        Loaded();
+        NewGame();
         Do("send Player/UI/Tips Show 加油", "wait 0.1");
         var value = Engine.FindPath("Player/UI/Tips/EffectValue(Clone)");
         Assert.Equal("加油", value.GetComponent<Text>().text);
@@ -109,7 +108,7 @@ public class CallJobsTests : GameTest
     [Fact]
     public void J32_APressOverTheTopPanelIsOverUIAndDoesNotWalk()
     {
-        Loaded();
+        NewGame();
         Do("drag Player/UI/ScreenSaver/BG 400", "wait 2", "mouse 1200 700 1");
         Assert.Equal(0, Engine.FindPath("Player").transform.position.x);
         Assert.True(TouchUI.IsPointerOverGameObject());
@@ -121,7 +120,7 @@ public class CallJobsTests : GameTest
     [Fact]
     public void J33_SavedDataCallsClearMarkAndWriteBack()
     {
-        Loaded();
+        NewGame();
         Do("send Player/GM reset");
         var rows = File.ReadAllText(Path.Combine(Dir, "BubInfo.csv")).Split('\n', StringSplitOptions.RemoveEmptyEntries).Skip(1).ToList();
         Assert.Equal(14, rows.Count);
@@ -142,7 +141,7 @@ public class CallJobsTests : GameTest
     [Fact]
     public void J34_ScreenEffectsPassTheImageFadeDoorsAndSetTheHitThreshold()
     {
-        Loaded();
+        NewGame();
         Do("drag Player/UI/ScreenSaver/BG 400", "wait 2");
         Assert.Equal(0.01f, Engine.FindPath("Player/UI/Panel_Top/Panel_Time/Glasses").GetComponent<Image>().alphaHitTestMinimumThreshold);
 
@@ -229,7 +228,7 @@ public class CallJobsTests : GameTest
     [Fact]
     public void TouchUIIsTrueOverTheTopPanelAndFalseOverTheWorld()
     {
-        Loaded();
+        NewGame();
         var canvas = Engine.FindPath("Player/UI").GetComponent<Canvas>();
         var panel = new Vector2(640, 700);
         var world = new Vector2(640, 360);

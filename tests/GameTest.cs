@@ -35,11 +35,28 @@ public abstract class GameTest : IDisposable
         return log.ToString().Substring(from);
     }
 
+    /// <summary>A new game, loaded: at home behind the lock screen.</summary>
+    protected void NewGame() => Do("wait 5", "click Canvas/Btn_Start", "click Canvas/Select/Btn_SelectOK", "wait 3");
+
     /// <summary>A new game, at home with the lock screen slid away.</summary>
     protected void NewGameHome()
     {
-        Do("wait 5", "click Canvas/Btn_Start", "click Canvas/Select/Btn_SelectOK", "wait 3",
-           "drag Player/UI/ScreenSaver/BG 400", "wait 2");
+        NewGame();
+        Do("drag Player/UI/ScreenSaver/BG 400", "wait 2");
+    }
+
+    protected static bool Active(string path) => UnityStub.Engine.FindPath(path).activeInHierarchy;
+
+    protected const string PhonePanels = "Player/UI/Phone/Phone/Panel";
+
+    /// <summary>The bag's phone item, Open, then one of Panel1's buttons.</summary>
+    protected void OpenPhone(string button)
+    {
+        Do("click Player/UI/Panel_Top/Btn_Bag", "wait 1", "click Player/UI/Bag/Bag/PhoneItem", "wait 1");
+        Assert.True(Active(PhonePanels + "0"));
+        Do("click " + PhonePanels + "0/Btn_Open");
+        Assert.True(Active(PhonePanels + "1") && !Active(PhonePanels + "0"));
+        Do("click " + PhonePanels + "1/" + button);
     }
 
     protected void NoException() => Assert.DoesNotContain("Exception", Log);

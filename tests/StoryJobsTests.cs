@@ -23,19 +23,6 @@ public class StoryJobsTests : GameTest
         Engine.Frame();
     }
 
-    static bool Active(string path) => Engine.FindPath(path).activeInHierarchy;
-
-    const string PhonePanels = "Player/UI/Phone/Phone/Panel";
-
-    void OpenPhone(string button)
-    {
-        Do("click Player/UI/Panel_Top/Btn_Bag", "wait 1", "click Player/UI/Bag/Bag/PhoneItem", "wait 1");
-        Assert.True(Active(PhonePanels + "0"));
-        Do("click " + PhonePanels + "0/Btn_Open");
-        Assert.True(Active(PhonePanels + "1") && !Active(PhonePanels + "0"));
-        Do("click " + PhonePanels + "1/" + button);
-    }
-
     string BubTable() => File.ReadAllText(Path.Combine(Dir, "BubInfo.csv"));
 
     [Fact]
