@@ -81,6 +81,14 @@ namespace Example
             return go;
         }
 
+        /// <summary>The object to press, or null when it is missing or not shown.</summary>
+        static GameObject Shown(string path)
+        {
+            var go = Find(path);
+            if (go != null && !go.activeInHierarchy) { Console.WriteLine("not shown: " + path); return null; }
+            return go;
+        }
+
         // ---------- pointer ----------
 
         /// <summary>The object itself or its nearest parent with a pointer handler.</summary>
@@ -108,7 +116,7 @@ namespace Example
 
         static void Click(string path)
         {
-            var go = Find(path);
+            var go = Shown(path);
             if (go == null) return;
             var target = PointerTarget(go);
             Pointer(target, true);
@@ -119,7 +127,7 @@ namespace Example
 
         static void Drag(string path, float dy)
         {
-            var go = Find(path);
+            var go = Shown(path);
             if (go == null) return;
             var target = PointerTarget(go);
             Pointer(target, true);

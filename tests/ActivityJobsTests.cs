@@ -244,6 +244,24 @@ public class ActivityJobsTests : GameTest
     }
 
     [Fact]
+    public void TraitsDoubleGymGrowthHalveStudyVitalityAndDoubleThePay()
+    {
+        NewGameHome();
+        foreach (var id in new[] { 2013, 2014, 2015 }) AttributeInfo._instance.GetAttributeById(id);
+        Walk((School + ",L2-,R0.5,R0.5").Split(','));   // the treadmill
+        Do("wait 3.1");
+        Assert.Equal("90/102", Vitality);
+        Do("click Player/UI/InteractionPanel/Btn_End", "wait 3.2");
+        Walk("R1", "R2-", "R0.5", "R0.5");   // gym door, road to SchoolScene, class door, desk
+        Do("wait 3.1");
+        Assert.Equal(("85/102", "90/100"), (Vitality, Spirit));   // one desk tick: 5 vitality, not 10
+        WorldTimer.GameSeconds = 9266400 + 11 * 86400;   // 4/29, pay day
+        Do("wait 0.1");
+        Assert.Equal(2993, P.IntMoney);
+        NoException();
+    }
+
+    [Fact]
     public void ShopTruncatesDiscountedPricesFillsTheFirstEmptySlotAndNeedsTheMoney()
     {
         GoTo("R1.5,R2-");

@@ -1,8 +1,10 @@
 // Jobs J28 to J34 of shared/jobs.md: audio calls, item table, achievements, floating value, pointer
 // over UI, saved-data calls, screen effects; then the rules they rest on.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using CommonTool;
 using UnityEngine;
 using UnityEngine.UI;
@@ -37,10 +39,12 @@ public class CallJobsTests : GameTest
         Assert.Equal(0, Copies("BtnClick"));
 
         Do("click Canvas/Btn_Start", "click Canvas/Select/Btn_SelectOK", "wait 3",
-           "drag Player/UI/ScreenSaver/BG 400", "wait 2", "key RightArrow 1.5", "click Player/UI/Bubble/Bubble2", "wait 1");
+           "drag Player/UI/ScreenSaver/BG 400", "wait 2", "key RightArrow 1.5", "click Player/UI/Bubble/Bubble2");
+        Assert.Contains("not shown: Player/UI/Bubble/Bubble2", Log);   // the bubble is still coming in
+        Do("wait 0.5", "click Player/UI/Bubble/Bubble2", "wait 1");
         Assert.Equal("HousingEstateScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.Contains("audio: Bird playing True loop False volume 0.5", Show());
-        Do("key LeftArrow 1.5", "click Player/UI/Bubble/Bubble2", "wait 1");
+        Do("key LeftArrow 1.5", "wait 0.5", "click Player/UI/Bubble/Bubble2", "wait 1");
         Assert.Contains("scene: HomeScene", Show());
         Assert.Equal(0, Copies("Bird"));
         Assert.True(bgm.isPlaying);
@@ -87,7 +91,7 @@ public class CallJobsTests : GameTest
         Do("wait 0.5");
         var show = Show();
         Assert.Contains("text: Player/UI/Phone/Phone/Panel3/Achievement(Clone)/Title = test", show);
-        Assert.Contains("text: Player/UI/Phone/Phone/Panel3/Achievement(Clone)/Status = Earn", show);
+        Assert.Contains("text: Player/UI/Phone/Phone/Panel3/Achievement(Clone)/Status = Earn\n", show.Replace("\r", ""));
         NoException();
     }
 
@@ -157,7 +161,7 @@ public class CallJobsTests : GameTest
         Assert.Equal(1.5f, Engine.RenderTarget.blitMaterial.GetFloat("_Brightness"));
         Assert.Equal("ColorAdjust", Engine.RenderTarget.blitMaterial.shader.name);
 
-        Do("key RightArrow 1.5", "click Player/UI/Bubble/Bubble2", "wait 0.5");
+        Do("key RightArrow 1.5", "wait 0.5", "click Player/UI/Bubble/Bubble2", "wait 0.5");
         var close = Engine.FindPath("Player/UI/TransferClose(Clone)").GetComponent<Image>();
         Assert.InRange(close.color.a, 0.45f, 0.55f);
         Do("wait 0.5");
@@ -222,6 +226,9 @@ public class CallJobsTests : GameTest
         Assert.Equal("first", panel.transform.GetChild(0).Find("Description").GetComponent<Text>().text);
         Assert.Equal("needs a", panel.transform.GetChild(1).Find("Description").GetComponent<Text>().text);
         Assert.Contains("id :a already exist", Log);
+        object Field(object o, string name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        var achievements = (Dictionary<string, Achievement>)Field(manager, "Achievement_dic");
+        Assert.Same(achievements["a"], Assert.Single((List<Achievement>)Field(achievements["b"], "dependencies")));
         NoException();
     }
 

@@ -37,9 +37,14 @@ public class StartTests : GameTest
     [Fact]
     public void J3_NewGameResetsTheTablesAndSavesTheStart()
     {
+        var tables = new[] { "BubInfo", "AttributeInfoList", "GoodsInfoList", "PlayerGoodsList" };
+        var progress = new[] { ("\n1,0", "\n1,1"), ("2001,强壮,0", "2001,强壮,1"), ("pizza,30", "pizza,99"), ("id", "id\n1001") };
+        for (int i = 0; i < 4; i++)   // an old save: a narration played, a trait owned, a price changed, goods held
+            File.WriteAllText(Path.Combine(Dir, tables[i] + ".csv"), File.ReadAllText(Path.Combine(Application.streamingAssetsPath,
+                tables[i] + ".csv")).Replace(progress[i].Item1, progress[i].Item2));
         Do("wait 5", "click Canvas/Btn_Start");
         Assert.True(Engine.FindPath("Canvas/Select").activeSelf);
-        foreach (var table in new[] { "BubInfo", "AttributeInfoList", "GoodsInfoList", "PlayerGoodsList" })
+        foreach (var table in tables)
             Assert.Equal(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, table + ".csv")),
                          File.ReadAllText(Path.Combine(Dir, table + ".csv")));
         Do("click Canvas/Select/Btn_SelectOK", "wait 0.1");

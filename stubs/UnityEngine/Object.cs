@@ -144,14 +144,9 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb && !mb.destroyed) Messages.Call(mb, methodName, value);
         }
 
-        /// <summary>Every active object at any depth; a name with '/' is a path from a root.</summary>
+        /// <summary>The first active object of that name at any depth.</summary>
         public static GameObject Find(string name)
         {
-            if (name.Contains("/"))
-            {
-                var found = Engine.FindPath(name.TrimStart('/'));
-                return found != null && found.activeInHierarchy ? found : null;
-            }
             foreach (var root in Engine.Roots())
             {
                 var hit = FindActive(root, name);

@@ -31,7 +31,6 @@ namespace UnityEngine
     public class Graphic : Behaviour
     {
         public Color color { get; set; } = Color.white;
-        public bool raycastTarget { get; set; } = true;
     }
 }
 
@@ -83,10 +82,10 @@ namespace UnityEngine.UI
             var point = new Vector2(eventData.position.x - Screen.width / 2f, eventData.position.y - Screen.height / 2f);
             foreach (var g in GetComponentsInChildren<Graphic>())
             {
-                if (!g.enabled || !g.raycastTarget || !(g.transform is RectTransform rt)) continue;
+                if (!g.enabled || !(g.transform is RectTransform rt)) continue;
                 Vector3 centre = rt.position - origin;
                 if (Math.Abs(point.x - centre.x) < rt.sizeDelta.x / 2 && Math.Abs(point.y - centre.y) < rt.sizeDelta.y / 2)
-                    resultAppendList.Add(new RaycastResult { gameObject = g.gameObject, module = this });
+                    resultAppendList.Add(new RaycastResult { gameObject = g.gameObject });
             }
         }
     }
@@ -122,7 +121,6 @@ namespace UnityEngine.EventSystems
     public struct RaycastResult
     {
         public GameObject gameObject;
-        public UI.GraphicRaycaster module;
     }
 
     public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
