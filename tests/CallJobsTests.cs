@@ -85,8 +85,7 @@ public class CallJobsTests : GameTest
     [Fact]
     public void J30_TheNotePanelShowsTheTestAchievement()
     {
-        NewGame();
-        Do("drag Player/UI/ScreenSaver/BG 400", "wait 2");
+        NewGameHome();
         OpenPhone("Btn_Note");
         Do("wait 0.5");
         var show = Show();
@@ -112,8 +111,8 @@ public class CallJobsTests : GameTest
     [Fact]
     public void J32_APressOverTheTopPanelIsOverUIAndDoesNotWalk()
     {
-        NewGame();
-        Do("drag Player/UI/ScreenSaver/BG 400", "wait 2", "mouse 1200 700 1");
+        NewGameHome();
+        Do("mouse 1200 700 1");
         Assert.Equal(0, Engine.FindPath("Player").transform.position.x);
         Assert.True(TouchUI.IsPointerOverGameObject());
         Do("mouse 1200 360 1");
@@ -145,8 +144,7 @@ public class CallJobsTests : GameTest
     [Fact]
     public void J34_ScreenEffectsPassTheImageFadeDoorsAndSetTheHitThreshold()
     {
-        NewGame();
-        Do("drag Player/UI/ScreenSaver/BG 400", "wait 2");
+        NewGameHome();
         Assert.Equal(0.01f, Engine.FindPath("Player/UI/Panel_Top/Panel_Time/Glasses").GetComponent<Image>().alphaHitTestMinimumThreshold);
 
         var effect = Engine.FindPath("Main Camera").GetComponent<ColorAdjustEffect>();

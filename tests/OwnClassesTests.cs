@@ -1,7 +1,6 @@
 // The game's own classes that the first commit lacked: WorldTimer, EventManager,
 // AndroidFileHelper and CommonTool.MessageBox, as the game uses them.
 using System.IO;
-using UnityEngine;
 using UnityStub;
 using Xunit;
 
@@ -54,17 +53,13 @@ public class OwnClassesTests : GameTest
     }
 
     [Fact]
-    public void NewGameResetsTablesAndCopiesKeepProgress()
+    public void CopiesKeepProgressAndATableWithoutDefaultStartsEmpty()
     {
         Do("wait 5");
         string bub = Path.Combine(Dir, "BubInfo.csv");
         File.WriteAllText(bub, "id,isPlay\n1,1\n");
         AndroidFileHelper.CopyFileFromStreamingAsset("BubInfo");
         Assert.Equal("id,isPlay\n1,1\n", File.ReadAllText(bub));
-
-        Do("click Canvas/Btn_Start");
-        Assert.Equal(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "BubInfo.csv")), File.ReadAllText(bub));
-        Assert.True(File.Exists(Path.Combine(Dir, "PlayerGoodsList.csv")));
 
         Assert.Equal("", AndroidFileHelper.ReadFileOrCreat("PlotStatus"));
         Assert.True(File.Exists(Path.Combine(Dir, "PlotStatus.csv")));

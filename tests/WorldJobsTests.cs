@@ -24,7 +24,7 @@ public class WorldJobsTests : GameTest
     [Fact]
     public void J06_CalendarAndClockShowTheDateThenTimeRuns()
     {
-        Do("wait 5", "click Canvas/Btn_Start", "click Canvas/Select/Btn_SelectOK", "wait 3");
+        NewGame();
         const string cal = Top + "Panel_Time/Calendar/", clock = Top + "Panel_Time/Clock/";
         Assert.Equal(("四月", "18", "星期四"), (Txt(cal + "Month"), Txt(cal + "Day"), Txt(cal + "Week")));
         Assert.Equal(Color.red, Go(cal + "Week").GetComponent<Text>().color);
@@ -257,7 +257,7 @@ public class WorldJobsTests : GameTest
     [Fact]
     public void LockScreenSnapsBackBelowY400AndSlidesOutFrom400()
     {
-        Do("wait 5", "click Canvas/Btn_Start", "click Canvas/Select/Btn_SelectOK", "wait 3");
+        NewGame();
         var bg = Go("Player/UI/ScreenSaver/BG").transform;
         Do("drag Player/UI/ScreenSaver/BG 329", "wait 1");
         Assert.Equal(70, bg.localPosition.y);

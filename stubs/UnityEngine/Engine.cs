@@ -266,7 +266,6 @@ namespace UnityStub
             invokes.RemoveAll(i => i.owner.destroyed);
             colliders.RemoveAll(c => c.destroyed);
             cameras.RemoveAll(c => c.destroyed);
-            touching.RemoveWhere(p => p.Item1.destroyed || p.Item2.destroyed);
         }
 
         // ---------- scenes ----------
