@@ -6,6 +6,7 @@
  * rebuilds it from the dictionary and the saved header line.
  */
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class AttributeInfo : MonoBehaviour
@@ -73,19 +74,19 @@ public class AttributeInfo : MonoBehaviour
             int spirit = int.Parse(field[4]);
 
             //5 speed（float）
-            float speed = float.Parse(field[5]);
+            float speed = float.Parse(field[5], CultureInfo.InvariantCulture);
 
             //6 chinese（float）
-            float chinese = float.Parse(field[6]);
+            float chinese = float.Parse(field[6], CultureInfo.InvariantCulture);
 
             //7 math（float）
-            float math = float.Parse(field[7]);
+            float math = float.Parse(field[7], CultureInfo.InvariantCulture);
 
             //8 english（float）
-            float english = float.Parse(field[8]);
+            float english = float.Parse(field[8], CultureInfo.InvariantCulture);
 
             //9 othersub（float）
-            float otherSub = float.Parse(field[9]);
+            float otherSub = float.Parse(field[9], CultureInfo.InvariantCulture);
 
             //10 explain（string）
             string explain = field[10];
@@ -245,19 +246,19 @@ public class AttributeInfo : MonoBehaviour
             one += "," + ao.spirit.ToString();
 
             //5 speed（float）
-            one += "," + ao.speed.ToString();
+            one += "," + ao.speed.ToString(CultureInfo.InvariantCulture);
 
             //6 chinese（float）
-            one += "," + ao.chinese.ToString();
+            one += "," + ao.chinese.ToString(CultureInfo.InvariantCulture);
 
             //7 math（float）
-            one += "," + ao.math.ToString();
+            one += "," + ao.math.ToString(CultureInfo.InvariantCulture);
 
             //8 english（float）
-            one += "," + ao.english.ToString();
+            one += "," + ao.english.ToString(CultureInfo.InvariantCulture);
 
             //9 othersub（float）
-            one += "," + ao.otherSub.ToString();
+            one += "," + ao.otherSub.ToString(CultureInfo.InvariantCulture);
 
             //10 explain（string）
             one += "," + ao.explain.ToString();

@@ -1,7 +1,7 @@
 /*
  * Plays clips loaded from Resources/Audio, each on its own child GameObject named after the clip,
  * so pause and stop can find a sound by name. PlayEffect counts live copies per name and refuses
- * more than MaxAudioCount. DestroyAudio lowers that count and removes the object. Background music
+ * more than MaxAudioCount. DestroyAudio and StopAudio lower that count and remove the object. Background music
  * uses the same kind of child object but is tracked separately in BGMAudioSource and loops.
  */
 using System.Collections.Generic;
@@ -68,7 +68,7 @@ public class AudioCtrl : MonoBehaviour
         if (AudioDictionary.ContainsKey(audioname))//判断是否播放过音效
         {
             // Example: ten plays of a name leave its count at 10. An eleventh call finds 10 < 10
-            // false and plays nothing until DestroyAudio lowers the count.
+            // false and plays nothing until DestroyAudio or StopAudio lowers the count.
             if (this.AudioDictionary[audioname] < MaxAudioCount)//音效最大播放数
             {
                 AudioClip myClip = GetAudioClip(audioname, eResType.CLIP);
@@ -246,7 +246,8 @@ public class AudioCtrl : MonoBehaviour
         if (child != null)
         {
             var obj = child.gameObject;
-            // Destroys only the first child with the name.
+            // Lowers the name's count and destroys only the first child with the name.
+            PlayClipEnd(obj.GetComponent<AudioSource>().clip, audioname);
             Destroy(obj);//销毁游戏物体
         }
     }

@@ -73,6 +73,7 @@ public class BagControl : MonoBehaviour
         phoneItem = bagGo.transform.Find("PhoneItem").GetComponent<Button>();
         mapItem = bagGo.transform.Find("MapItem").GetComponent<Button>();
 
+        CloseButton.onClick.RemoveListener(Close);
         CloseButton.onClick.AddListener(Close);
         phoneItem.onClick.AddListener(phoneControl.Show);
         phoneItem.onClick.AddListener(DirectClose);

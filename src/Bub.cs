@@ -140,7 +140,7 @@ public class Bub : MonoBehaviour
         }
        
         //旁白10 
-        if (senceID == 2 && WorldTimer.WorldDate.hour >= 13 && WorldTimer.WorldDate.minute >= 30 && WorldTimer.WorldDate.hour <= 14)
+        if (senceID == 2 && WorldTimer.WorldDate.hour >= 13 && (WorldTimer.WorldDate.hour > 13 || WorldTimer.WorldDate.minute >= 30) && WorldTimer.WorldDate.hour <= 14)
         {
             int pd = BubInfo._instance.getBubIsplayById(10);
             if (pd == 0)
@@ -241,10 +241,10 @@ public class Bub : MonoBehaviour
         }
         if (id == 802)
         {
-            // Reads 801's state, so 802 plays only while 801 is unmarked. It then sets
+            // Reads 801's state too, so 802 plays only while both are unmarked. It then sets
             // Bub08_1Isplay, which blocks the first 801 block.
             int pd = BubInfo._instance.getBubIsplayById(801);
-            if (senceID == 0 && Bub08_1Isplay == false && pd == 0 && WorldTimer.WorldDate.hour == 12)
+            if (senceID == 0 && Bub08_1Isplay == false && pd == 0 && BubInfo._instance.getBubIsplayById(802) == 0 && WorldTimer.WorldDate.hour == 12)
             {       //这种情况是已经获得过指南针，在后院或者别的场景找到材料的时候。
                 if (this.transform.position.x <= 12.8)
                 {

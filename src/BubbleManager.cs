@@ -37,6 +37,7 @@ public class BubbleManager : MonoBehaviour
     {
         if (isShow)
         {
+            bubbleImage[2].GetComponent<Button>().onClick.RemoveAllListeners();
             for (int i = 0; i < bubbleImage.Length; i++)
             {
                 bubbleImage[i].transform.localPosition = bubblePos[i];

@@ -5,6 +5,7 @@
  * component's Start has run.
  */
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using CommonTool;
 using System;
@@ -108,14 +109,14 @@ public class GameObjectsInfo : MonoBehaviour
             one_object.ObjectType = tp;
 
             //购入价格
-            float price_buy = float.Parse(field[little_index++]);
+            float price_buy = float.Parse(field[little_index++], CultureInfo.InvariantCulture);
             one_object.price_buy = price_buy;
 
             //四大属性
-            float vitality = float.Parse(field[little_index++]);
-            float spirit = float.Parse(field[little_index++]);
-            float lucky = float.Parse(field[little_index++]);
-            float moveSpeed = float.Parse(field[little_index++]);
+            float vitality = float.Parse(field[little_index++], CultureInfo.InvariantCulture);
+            float spirit = float.Parse(field[little_index++], CultureInfo.InvariantCulture);
+            float lucky = float.Parse(field[little_index++], CultureInfo.InvariantCulture);
+            float moveSpeed = float.Parse(field[little_index++], CultureInfo.InvariantCulture);
             one_object.vitality = vitality;
             one_object.spirit = spirit;
             one_object.lucky = lucky;
@@ -124,10 +125,10 @@ public class GameObjectsInfo : MonoBehaviour
 
 
             //四门科目
-            float Chinese = float.Parse(field[little_index++]);
-            float Math = float.Parse(field[little_index++]);
-            float English = float.Parse(field[little_index++]);
-            float OtherSub = float.Parse(field[little_index++]);
+            float Chinese = float.Parse(field[little_index++], CultureInfo.InvariantCulture);
+            float Math = float.Parse(field[little_index++], CultureInfo.InvariantCulture);
+            float English = float.Parse(field[little_index++], CultureInfo.InvariantCulture);
+            float OtherSub = float.Parse(field[little_index++], CultureInfo.InvariantCulture);
             one_object.Chinese = Chinese;
             one_object.Math = Math;
             one_object.English = English;
@@ -217,18 +218,18 @@ public class GameObjectsInfo : MonoBehaviour
             //类型
             one += "," + qio.ObjectType.ToString();
             //价格
-            one += "," + qio.price_buy.ToString();
+            one += "," + qio.price_buy.ToString(CultureInfo.InvariantCulture);
 
             //四大属性
-            one += "," + qio.vitality.ToString();
-            one += "," + qio.spirit.ToString();
-            one += "," + qio.lucky.ToString();
-            one += "," + qio.moveSpeed.ToString();
+            one += "," + qio.vitality.ToString(CultureInfo.InvariantCulture);
+            one += "," + qio.spirit.ToString(CultureInfo.InvariantCulture);
+            one += "," + qio.lucky.ToString(CultureInfo.InvariantCulture);
+            one += "," + qio.moveSpeed.ToString(CultureInfo.InvariantCulture);
             //四门科目
-            one += "," + qio.Chinese.ToString();
-            one += "," + qio.Math.ToString();
-            one += "," + qio.English.ToString();
-            one += "," + qio.OtherSub.ToString();
+            one += "," + qio.Chinese.ToString(CultureInfo.InvariantCulture);
+            one += "," + qio.Math.ToString(CultureInfo.InvariantCulture);
+            one += "," + qio.English.ToString(CultureInfo.InvariantCulture);
+            one += "," + qio.OtherSub.ToString(CultureInfo.InvariantCulture);
             //special attribution
             one += "," + qio.AttributeType.ToString();
             //atribute value

@@ -29,6 +29,8 @@ public class GoodsControl : MonoBehaviour
         icon.sprite = go.spriteGo;
         nameText.text = go.name;
         string tempStr = string.Empty;
+        vitality = 0;
+        spirit = 0;
         if (go.vitality != 0)
         {
             tempStr += "体力 +" + go.vitality + "\n";

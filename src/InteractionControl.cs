@@ -9,7 +9,7 @@ public class InteractionControl : MonoBehaviour
     public static InteractionControl _instance;
     
     [HideInInspector]
-    public bool isShowMap = true;
+    public bool isShowMap = false;
     [HideInInspector]
     public float discount = 1;
     public float GetMomeyPersent = 1;

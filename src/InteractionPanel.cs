@@ -28,6 +28,7 @@ public class InteractionPanel : MonoBehaviour
     {
 
         gameObject.SetActive(true);
+        EndButton.onClick.RemoveListener(ExitPanel);
         EndButton.onClick.AddListener(ExitPanel);
         this.interaction = interaction;
         imageCount =imageArray.Length;

@@ -127,6 +127,11 @@ public class Player : MonoBehaviour
         {
             m_MoveSpeed = 15f;
         }
+        // A release is seen for one frame only, which may run no physics step, so it is read here.
+        if (boolMove && Input.GetMouseButtonUp(0))
+        {
+            playerAnimator.SetInteger("WalkDir", 0);
+        }
     }
 
     private void FixedUpdate()
@@ -165,11 +170,6 @@ public class Player : MonoBehaviour
             {
                 MovePlayer(-1f);
             }
-        }
-
-        else if (Input.GetMouseButtonUp(0))
-        {
-            playerAnimator.SetInteger("WalkDir", 0);
         }
     }
 

@@ -18,8 +18,8 @@ public class PlotManager : MonoBehaviour
 
     void Start()
     {
-        SavePlot();
         LoadPlot();
+        SavePlot();
     }
 
     void Update()

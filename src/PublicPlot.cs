@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 internal class PublicPlot : MonoBehaviour
 {
-    public PublicPlot Instance;
+    public static PublicPlot Instance;
     public Text text;
     private void Awake()
     {

@@ -205,15 +205,15 @@ public class SliderManager : MonoBehaviour {
     /// </summary>
     public void ChangeValue(float _normalIndex)
     {
-        this.floatNormalIndex += _normalIndex;
+        float normal = this.floatNormalIndex + _normalIndex;
 
         // Only the upper bound is enforced here, so a large negative delta can take the value
         // below zero.
-        if (floatNormalIndex > floatMaxIndex)
+        if (normal > floatMaxIndex)
         {
-            floatNormalIndex = floatMaxIndex;
+            normal = floatMaxIndex;
         }
-        UpdateValue(floatNormalIndex, floatMaxIndex);
+        UpdateValue(normal, floatMaxIndex);
     }
 
 }

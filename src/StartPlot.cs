@@ -37,10 +37,11 @@ public class StartPlot : MonoBehaviour
 
     private void LoadingTime()
     {
-        // At 100 the counter stops changing, so this branch runs on every later fixed step while
-        // the object exists.
+        // At 100 the counter moves on to 101, so this branch runs once however many fixed steps
+        // come before the scene changes.
         if (loadingTime == 100)
         {
+            loadingTime++;
             PlayerGO.GetComponent<SpriteRenderer>().enabled =true;
             UIGO.GetComponent<Canvas>().enabled = true;
             GMGO.SetActive(true);

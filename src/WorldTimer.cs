@@ -275,7 +275,8 @@ public class GameManager : MonoBehaviour
         // The first call that finds spirit or vitality at 20 or below shows a rest message, sets
         // the latch and returns false without spending anything. While latched, calls show the
         // fatigue message and carry on, and the latch clears as soon as either value is above 20.
-        // Costs are taken from spirit and then vitality. The subject score then rises by
+        // Costs are taken from spirit and then vitality, and only when both can be paid, so a
+        // refusal spends nothing. The subject score then rises by
         // SubjectDValue times that subject's efficiency, floored at 0.
         if (!isCanInteract)
         {
@@ -297,6 +298,9 @@ public class GameManager : MonoBehaviour
         bool temp = false;
 
         //消耗精神/体力
+        if (floatSpirit_Normal + SubjectSpiritDValue * SubjectSpiritConsumptionDValue < 0
+            || floatVitality_Normal + SubjectVitalityDValue * SubjectVitalityConsumptionDValue < 0)
+            return false;
 
         temp = UpdateSpirit(SubjectSpiritDValue * SubjectSpiritConsumptionDValue);
         if (!temp)
@@ -349,9 +353,9 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// Shares the fatigue check with ChangeSubjectAbility but clears the latch whenever a call gets
-    /// past it. It spends 5 money, 5 spirit and 10 vitality in that order and returns false at the
-    /// first refusal. It then raises maximum vitality by MaxVitalityDValue times the growth
-    /// efficiency.
+    /// past it. It spends 5 money, 5 spirit and 10 vitality, or returns false and spends nothing
+    /// when any of them can't be paid. It then raises maximum vitality by MaxVitalityDValue times
+    /// the growth efficiency.
     /// </summary>
     public bool EffectOfGym()
     {
@@ -371,6 +375,8 @@ public class GameManager : MonoBehaviour
         isCanInteract = true;
         //消耗货币
         bool temp = false;
+        if (GetMoneyNum() + MoneyDValue < 0 || floatSpirit_Normal + SpiritDValue < 0 || floatVitality_Normal + VitalityDValue < 0)
+            return false;
         temp = UpdateMoney(MoneyDValue);
         if (!temp)
             return false;
@@ -420,6 +426,8 @@ public class GameManager : MonoBehaviour
         isCanInteract = true;
         //消耗货币
         bool temp = false;
+        if (GetMoneyNum() + LibraryMoneyDValue < 0 || floatSpirit_Normal + LibrarySpiritDValue < 0 || floatVitality_Normal + LibraryVitalityDValue < 0)
+            return false;
         temp = UpdateMoney(LibraryMoneyDValue);
         if (!temp)
             return false;

@@ -112,6 +112,7 @@ public class ActivityJobsTests : GameTest
         Assert.True(food.activeSelf);
         Walk("L0.5");
         Assert.Equal("90/100", UIManager._instance.GetVitalityStr());   // the bar adds the 40 twice
+        Assert.Equal("+10", Engine.FindPath("Player/UI/Panel_Top/Slider_Vitality/UpdateNum").GetComponent<Text>().text);
         Assert.False(food.activeSelf);
         WorldTimer.GameSeconds += 1800;
         Do("wait 0.1");
@@ -157,21 +158,22 @@ public class ActivityJobsTests : GameTest
         Assert.Contains("text: " + bag + "GoodsPanel/Name = 披萨", show);
         Assert.Contains("text: " + bag + "GoodsPanel/Attribute = 体力 +20\\n精力 +10\\n", show);
         Assert.Contains("text: " + bag + "GoodsPanel/Describe = 香喷喷的披萨", show);
-        Do("click " + bag + "GoodsPanel/Btn_Use");
-        Assert.Equal(("70/100", "60/100"), (Vitality, Spirit));
+        Do("click " + bag + "GoodsPanel/Btn_Discard");
         Assert.Null(Engine.FindPath(bag + "Bag/Grid0/GoodsItem(Clone)"));
         Assert.False(Active(bag + "GoodsPanel"));
-        Do("click " + bag + "Bag/Grid1/GoodsItem(Clone)", "click " + bag + "GoodsPanel/Btn_Discard");
+        Assert.Equal(("50/100", "50/100"), (Vitality, Spirit));
+        GoodsInfo._instance.getGoodsObjectById(1002).vitality = 0;   // a fish ball that gives spirit alone
+        Do("click " + bag + "Bag/Grid1/GoodsItem(Clone)", "click " + bag + "GoodsPanel/Btn_Use");
         Assert.Equal(new[] { 0, 0 }, BagReservoir._instance.temporaryGoodsArrayById);
-        Assert.Equal("70/100", Vitality);
+        Assert.Equal(("50/100", "55/100"), (Vitality, Spirit));
 
-        Do("click " + bag + "Bag/MapItem", "wait 1");
+        Do("click " + bag + "Bag/MapItem");
+        Assert.True(Active(bag + "ErrorTips"));
+        AttributeInfo._instance.GetAttributeById(2003);
+        Do("click " + bag + "Btn_Close", "wait 1", "click Player/UI/Panel_Top/Btn_Bag", "wait 1", "click " + bag + "Bag/MapItem", "wait 1");
         Assert.True(Active("Player/UI/Map"));
         Assert.False(Active("Player/UI/Bag"));
-        InteractionControl._instance.isShowMap = false;
-        Do("click Player/UI/Panel_Top/Btn_Bag", "wait 1", "click " + bag + "Bag/MapItem");
-        Assert.True(Active(bag + "ErrorTips"));
-        Do("click " + bag + "Bag/PhoneItem", "wait 1");
+        Do("click Player/UI/Panel_Top/Btn_Bag", "wait 1", "click " + bag + "Bag/PhoneItem", "wait 1");
         Assert.True(Active("Player/UI/Phone"));
         Assert.False(Active("Player/UI/Bag"));
         NoException();
@@ -199,10 +201,13 @@ public class ActivityJobsTests : GameTest
         UIManager._instance.feedbackWords.text = "";
         Assert.False(GM.ChangeSubjectAbility(SubjectsList.Chinese));   // cleared, so it latches again
         Assert.Equal(("身体才是本钱，休息一下！", "15/100"), (Feedback, Vitality));
+        GM.UpdateVitality(-12);
+        Assert.False(GM.ChangeSubjectAbility(SubjectsList.Chinese));   // 3 vitality can't pay, so no spirit goes either
+        Assert.Equal((53f, "3/100", "80/100"), (P.floatChinese, Vitality, Spirit));
     }
 
     [Fact]
-    public void GymAndLibrarySpendMoneyThenSpiritThenVitalityAndStopAtTheFirstRefusal()
+    public void GymAndLibrarySpendMoneySpiritAndVitalityOnlyWhenAllCanBePaid()
     {
         NewGameHome();
         P.IntMoney = 4;
@@ -213,14 +218,14 @@ public class ActivityJobsTests : GameTest
         GM.UpdateSpirit(-97);
         Assert.False(GM.EffectOfGym());   // 3 spirit: the latch, nothing spent
         Assert.Equal((100, "3/100"), (P.IntMoney, Spirit));
-        Assert.False(GM.EffectOfGym());   // latched: money goes, spirit refuses
-        Assert.Equal((95, "3/100", "100/100"), (P.IntMoney, Spirit, Vitality));
+        Assert.False(GM.EffectOfGym());   // latched: spirit can't pay, so no money goes either
+        Assert.Equal((100, "3/100", "100/100"), (P.IntMoney, Spirit, Vitality));
 
         GM.UpdateSpirit(97);
         GM.UpdateVitality(-95);
         Assert.False(GM.EffectOfLibrary());
-        Assert.False(GM.EffectOfLibrary());   // money and spirit go, vitality refuses
-        Assert.Equal((85, "90/100", "5/100", 0), (P.IntMoney, Spirit, Vitality, P.intSkillPoints));
+        Assert.False(GM.EffectOfLibrary());   // vitality can't pay, so neither money nor spirit goes
+        Assert.Equal((100, "100/100", "5/100", 0), (P.IntMoney, Spirit, Vitality, P.intSkillPoints));
     }
 
     [Fact]

@@ -2,6 +2,7 @@
 // over UI, saved-data calls, screen effects; then the rules they rest on.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -35,8 +36,10 @@ public class CallJobsTests : GameTest
         Do("send Audio BGMReplay", "send Audio BGMSetVolume 0.2");
         Assert.True(bgm.isPlaying);
         Assert.Equal(0.2f, bgm.volume);
-        Do("send Audio PlayEffect BtnClick", "send Audio StopAudio BtnClick", "wait 0.02");
+        for (int i = 0; i < 10; i++) Do("send Audio PlayEffect BtnClick", "send Audio StopAudio BtnClick", "wait 0.02");
         Assert.Equal(0, Copies("BtnClick"));
+        Do("send Audio PlayEffect BtnClick", "wait 0.02");   // stopping gave back each play
+        Assert.Equal(1, Copies("BtnClick"));
 
         Do("click Canvas/Btn_Start", "click Canvas/Select/Btn_SelectOK", "wait 3",
            "drag Player/UI/ScreenSaver/BG 400", "wait 2", "key RightArrow 1.5", "click Player/UI/Bubble/Bubble2");
@@ -60,6 +63,8 @@ public class CallJobsTests : GameTest
         Assert.Equal((30f, "香喷喷的披萨"), (info.QueryData(1001).price_buy, info.QueryData(1001).infoForPlayer));
         Assert.Same(info.QueryData(1002), info.QueryData("鱼丸"));
 
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");   // a comma before decimals
+        info.QueryData(1001).price_buy = 12.5f;
         Do("send Player/GM UpdateDatabase");
         var again = new GameObject("Again").AddComponent<GameObjectsInfo>();
         Do("wait 0.02");

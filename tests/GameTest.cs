@@ -1,6 +1,7 @@
 // Starts the game through the example, as a player does, in a fresh engine and data folder, and
 // keeps what it logs.
 using System;
+using System.Globalization;
 using System.IO;
 using Example;
 using Xunit;
@@ -12,6 +13,7 @@ public abstract class GameTest : IDisposable
     protected readonly string Dir = Path.Combine(Path.GetTempPath(), "school-test-" + Guid.NewGuid().ToString("N"));
     readonly StringWriter log = new StringWriter();
     readonly TextWriter console = Console.Out;
+    readonly CultureInfo culture = CultureInfo.CurrentCulture;
 
     protected GameTest()
     {
@@ -64,6 +66,7 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
+        CultureInfo.CurrentCulture = culture;
         try { Directory.Delete(Dir, true); } catch (IOException) { }
     }
 }

@@ -83,10 +83,13 @@ public class StartTests : GameTest
     public void J5_LoadingShowsThePlayerAndGoesHome()
     {
         Do("wait 5", "click Canvas/Btn_Start", "click Canvas/Select/Btn_SelectOK", "wait 1.9");
+        Time.timeScale = 4;   // several physics steps a frame
         var player = Engine.FindPath("Player");
         Assert.False(player.GetComponent<SpriteRenderer>().enabled);
         Assert.False(Engine.FindPath("Player/GM").activeSelf);
         Do("wait 0.2");
+        Time.timeScale = 1;
+        Assert.Single(Engine.FindPath("Player/UI").GetComponentsInChildren<Transform>(), t => t.name == "TransferOpen(Clone)");
         Assert.True(player.GetComponent<SpriteRenderer>().enabled);
         Assert.True(Engine.FindPath("Player/UI").GetComponent<Canvas>().enabled);
         Assert.True(Engine.FindPath("Player/GM").activeSelf);

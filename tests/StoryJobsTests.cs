@@ -1,6 +1,7 @@
 // Jobs J20 to J27 of shared/jobs.md: phone, map, narration, weather, traits, plots, school report,
 // message box; then the rules they rest on.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -58,6 +59,7 @@ public class StoryJobsTests : GameTest
     public void J21_MapShowsOnlyTheCurrentScenesPointBobbingAndCloses()
     {
         NewGameHome();
+        AttributeInfo._instance.GetAttributeById(2003);
         Do("click Player/UI/Panel_Top/Btn_Bag", "wait 1", "click Player/UI/Bag/Bag/MapItem", "wait 1");
         Assert.True(Active("Player/UI/Map"));
         for (int i = 0; i < 9; i++) Assert.Equal(i == 4, Active("Player/UI/Map/Map/Point" + i));
@@ -124,6 +126,7 @@ public class StoryJobsTests : GameTest
     [Fact]
     public void J24_TraitChangesStatsAndEfficienciesAndIsWrittenOnSleep()
     {
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");   // a comma before decimals
         NewGameHome();
         AttributeInfo._instance.GetAttributeById(2012);
         Assert.Contains("spirit: 100/105", Show());
@@ -134,7 +137,7 @@ public class StoryJobsTests : GameTest
         Do("key RightArrow 0.5", "wait 0.5", "click Player/UI/Bubble/Bubble2", "wait 1");
         var table = File.ReadAllText(Path.Combine(Dir, "AttributeInfoList.csv"));
         Assert.Contains("\n2004,砍价高手,1,", table);
-        Assert.Contains("\n2012,书虫,1,", table);
+        Assert.Contains("\n2012,书虫,1,0,5,0,0.1,0,0.1,0,", table);
         NoException();
     }
 
@@ -227,8 +230,11 @@ public class StoryJobsTests : GameTest
     [Fact]
     public void PlotsWaitForTheirDependenciesAndHomeCountsDownThePayDays()
     {
+        File.WriteAllText(Path.Combine(Dir, "PlotStatus.csv"), "MT,Active\n");   // kept from an earlier game
         NewGameHome();
         var plots = PlotManager.Instance;
+        Assert.Equal(PlotStatusType.Active, plots.Plot_dic["MT"].pst);
+        Assert.Equal("MT,Active\nGetMoney,Unused\n", File.ReadAllText(Path.Combine(Dir, "PlotStatus.csv")));
         int runs = 0;
         plots.CreatePlot("A", PlotType.Main, "", () => { });
         plots.CreatePlot("B", PlotType.Others, "", () => runs++, new[] { "A" });

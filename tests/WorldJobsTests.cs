@@ -146,6 +146,13 @@ public class WorldJobsTests : GameTest
         }
         Do("mouse 1200 680 0.5");
         Assert.Equal(-5f, player.transform.position.x, 3);
+
+        Input.mousePosition = new Vector3(1200, 300, 0);   // released while paused, in frames without a physics step
+        Input.SetMouseButton(0, true);
+        Do("wait 0.5", "key Y 0.1");
+        Input.SetMouseButton(0, false);
+        Do("wait 0.1", "key U 0.1");
+        Assert.Equal(0, anim.GetInteger("WalkDir"));
         NoException();
     }
 
@@ -248,9 +255,11 @@ public class WorldJobsTests : GameTest
         Assert.Equal("金额不足！", Txt("Player/UI/Text_FeedbackWords"));
         Assert.Equal(("HousingEstateScene", 1), (SceneManager.GetActiveScene().name, Player._instance.IntMoney));
 
-        Player._instance.IntMoney = 2;
-        Do("key LeftArrow 0.5", "wait 1", "key RightArrow 0.5", "wait 1", "click Player/UI/Bubble/Bubble2", "wait 1");
-        Assert.Equal(("SchoolScene", 0), (SceneManager.GetActiveScene().name, Player._instance.IntMoney));
+        Player._instance.IntMoney = 4;
+        Do("key LeftArrow 0.5", "wait 1", "key RightArrow 0.5", "wait 1");
+        BubbleManager._instance.Show(BubbleType.Bus, Go("Bus"));   // shown again before it closed
+        Do("wait 0.5", "click Player/UI/Bubble/Bubble2", "wait 1");
+        Assert.Equal(("SchoolScene", 2), (SceneManager.GetActiveScene().name, Player._instance.IntMoney));
         NoException();
     }
 
