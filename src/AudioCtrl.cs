@@ -1,8 +1,9 @@
 /*
  * Plays clips loaded from Resources/Audio, each on its own child GameObject named after the clip,
  * so pause and stop can find a sound by name. PlayEffect counts live copies per name and refuses
- * more than MaxAudioCount. DestroyAudio and StopAudio lower that count and remove the object. Background music
- * uses the same kind of child object but is tracked separately in BGMAudioSource and loops.
+ * more than MaxAudioCount. DestroyAudio and StopAudio lower that count and remove the object.
+ * Background music uses the same kind of child object but is tracked separately in BGMAudioSource
+ * and loops.
  */
 using System.Collections.Generic;
 using UnityEngine;

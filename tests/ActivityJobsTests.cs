@@ -158,17 +158,21 @@ public class ActivityJobsTests : GameTest
         Assert.Contains("text: " + bag + "GoodsPanel/Name = 披萨", show);
         Assert.Contains("text: " + bag + "GoodsPanel/Attribute = 体力 +20\\n精力 +10\\n", show);
         Assert.Contains("text: " + bag + "GoodsPanel/Describe = 香喷喷的披萨", show);
-        Do("click " + bag + "GoodsPanel/Btn_Discard");
+        Do("click " + bag + "GoodsPanel/Btn_Use");
+        Assert.Equal(("70/100", "60/100"), (Vitality, Spirit));
         Assert.Null(Engine.FindPath(bag + "Bag/Grid0/GoodsItem(Clone)"));
         Assert.False(Active(bag + "GoodsPanel"));
-        Assert.Equal(("50/100", "50/100"), (Vitality, Spirit));
         GoodsInfo._instance.getGoodsObjectById(1002).vitality = 0;   // a fish ball that gives spirit alone
         Do("click " + bag + "Bag/Grid1/GoodsItem(Clone)", "click " + bag + "GoodsPanel/Btn_Use");
-        Assert.Equal(new[] { 0, 0 }, BagReservoir._instance.temporaryGoodsArrayById);
-        Assert.Equal(("50/100", "55/100"), (Vitality, Spirit));
+        Assert.Equal(("70/100", "65/100"), (Vitality, Spirit));
 
         Do("click " + bag + "Bag/MapItem");
         Assert.True(Active(bag + "ErrorTips"));
+        BagReservoir._instance.temporaryGoodsArrayById = new[] { 1001, 0 };
+        Do("click " + bag + "Btn_Close", "wait 1", "click Player/UI/Panel_Top/Btn_Bag", "wait 1",
+           "click " + bag + "Bag/Grid0/GoodsItem(Clone)", "click " + bag + "GoodsPanel/Btn_Discard");
+        Assert.Equal(new[] { 0, 0 }, BagReservoir._instance.temporaryGoodsArrayById);
+        Assert.Equal("70/100", Vitality);
         AttributeInfo._instance.GetAttributeById(2003);
         Do("click " + bag + "Btn_Close", "wait 1", "click Player/UI/Panel_Top/Btn_Bag", "wait 1", "click " + bag + "Bag/MapItem", "wait 1");
         Assert.True(Active("Player/UI/Map"));

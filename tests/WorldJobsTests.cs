@@ -255,11 +255,12 @@ public class WorldJobsTests : GameTest
         Assert.Equal("金额不足！", Txt("Player/UI/Text_FeedbackWords"));
         Assert.Equal(("HousingEstateScene", 1), (SceneManager.GetActiveScene().name, Player._instance.IntMoney));
 
-        Player._instance.IntMoney = 4;
+        Player._instance.IntMoney = 2;
         Do("key LeftArrow 0.5", "wait 1", "key RightArrow 0.5", "wait 1");
         BubbleManager._instance.Show(BubbleType.Bus, Go("Bus"));   // shown again before it closed
-        Do("wait 0.5", "click Player/UI/Bubble/Bubble2", "wait 1");
-        Assert.Equal(("SchoolScene", 2), (SceneManager.GetActiveScene().name, Player._instance.IntMoney));
+        UIManager._instance.feedbackWords.text = "";
+        Do("wait 0.5", "click Player/UI/Bubble/Bubble2", "wait 1");   // one ride, no second try that finds 0
+        Assert.Equal(("SchoolScene", 0, ""), (SceneManager.GetActiveScene().name, Player._instance.IntMoney, Txt("Player/UI/Text_FeedbackWords")));
         NoException();
     }
 
