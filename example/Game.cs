@@ -1,4 +1,4 @@
-// The player's input: starts the game and runs one typed command (design.md section 6).
+// The player's input: starts the game and runs one typed command.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// The scenes' contents (design.md section 6): the objects, components, inspector values and
+// The scenes' contents: the objects, components, inspector values and
 // inspector-wired buttons that the Unity scenes and prefabs would hold.
 using System;
 using UnityEngine;

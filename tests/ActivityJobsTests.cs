@@ -1,4 +1,4 @@
-// Jobs J13 to J19 of shared/jobs.md: study, gym, library, sleep, eat, shop, bag; then the rules
+// Study, gym, library, sleep, eat, shop, bag; then the rules
 // they rest on (GameManager's costs and latch, skill points, the shop's prices, the bag, the bed).
 using System.IO;
 using UnityEngine;
@@ -11,7 +11,7 @@ public class ActivityJobsTests : GameTest
 {
     const string Bubble = "click Player/UI/Bubble/Bubble2";
 
-    /// <summary>Walks a route (design.md section 6): "R1.5" holds RightArrow 1.5 s then clicks the bubble
+    /// <summary>Walks a route: "R1.5" holds RightArrow 1.5 s then clicks the bubble
     /// reached; a step ending in "-" ("L2-") only walks, into a road or out of a trigger.</summary>
     void Walk(params string[] steps)
     {
@@ -37,7 +37,7 @@ public class ActivityJobsTests : GameTest
     static float Subjects => P.floatChinese + P.floatMath + P.floatEnglish + P.OtherSub;
 
     [Fact]
-    public void J13_StudyAtTheDeskRaisesASubjectUntilEndOrTiredness()
+    public void StudyAtTheDeskRaisesASubjectUntilEndOrTiredness()
     {
         GoTo(School + ",R0.5,R0.5");   // class door, desk
         Assert.Equal("ClassScene", SceneManager.GetActiveScene().name);
@@ -61,7 +61,7 @@ public class ActivityJobsTests : GameTest
     }
 
     [Fact]
-    public void J14_TreadmillSpendsAndBuildsVitality()
+    public void TreadmillSpendsAndBuildsVitality()
     {
         GoTo(School + ",L2-,R0.5,R0.5");   // road to GymOutside, gym door, treadmill
         Assert.Equal("GymScene", SceneManager.GetActiveScene().name);
@@ -73,7 +73,7 @@ public class ActivityJobsTests : GameTest
     }
 
     [Fact]
-    public void J15_ReadingAtABookcaseSpendsAndHidesIt()
+    public void ReadingAtABookcaseSpendsAndHidesIt()
     {
         GoTo(School + ",R2-,R0.5,R0.5");   // road to LibraryOutSide, library door, Bookcase2
         Assert.Equal("LibraryInsideScene", SceneManager.GetActiveScene().name);
@@ -86,7 +86,7 @@ public class ActivityJobsTests : GameTest
     }
 
     [Fact]
-    public void J16_SleepingWakesAtSixNextDayRestedBehindTheLockScreen()
+    public void SleepingWakesAtSixNextDayRestedBehindTheLockScreen()
     {
         NewGameHome();
         GM.UpdateVitality(-50);
@@ -101,7 +101,7 @@ public class ActivityJobsTests : GameTest
     }
 
     [Fact]
-    public void J17_FoodShowsAtMealHoursAndEatingGivesVitality()
+    public void FoodShowsAtMealHoursAndEatingGivesVitality()
     {
         NewGameHome();
         var food = Engine.FindPath("FoodControl/Food");
@@ -126,7 +126,7 @@ public class ActivityJobsTests : GameTest
     }
 
     [Fact]
-    public void J18_ShopSellsIntoTheBagUntilItIsFull()
+    public void ShopSellsIntoTheBagUntilItIsFull()
     {
         GoTo("R1.5,R2-,L0.5");   // home door, road to the street, shop
         const string shop = "Canvas/Shop/";
@@ -146,7 +146,7 @@ public class ActivityJobsTests : GameTest
     }
 
     [Fact]
-    public void J19_BagShowsGoodsToUseOrDiscardAndOpensPhoneOrMap()
+    public void BagShowsGoodsToUseOrDiscardAndOpensPhoneOrMap()
     {
         NewGameHome();
         BagReservoir._instance.temporaryGoodsArrayById = new[] { 1001, 1002 };

@@ -1,4 +1,4 @@
-// Jobs J28 to J34 of shared/jobs.md: audio calls, item table, achievements, floating value, pointer
+// Audio calls, item table, achievements, floating value, pointer
 // over UI, saved-data calls, screen effects; then the rules they rest on.
 using System;
 using System.Collections.Generic;
@@ -28,7 +28,7 @@ public class CallJobsTests : GameTest
     }
 
     [Fact]
-    public void J28_AudioCallsAndTheBirdsAtTheHousingEstate()
+    public void AudioCallsAndTheBirdsAtTheHousingEstate()
     {
         Do("wait 5", "send Audio PauseAudio StartBGM");
         var bgm = Engine.FindPath("Audio/StartBGM").GetComponent<AudioSource>();
@@ -55,7 +55,7 @@ public class CallJobsTests : GameTest
     }
 
     [Fact]
-    public void J29_ItemTableLoadsIsQueriedAndWrittenBackWithEveryRow() => KeepingItemTable(() =>
+    public void ItemTableLoadsIsQueriedAndWrittenBackWithEveryRow() => KeepingItemTable(() =>
     {
         NewGame();
         var info = GameObjectsInfo._instance;
@@ -88,7 +88,7 @@ public class CallJobsTests : GameTest
     });
 
     [Fact]
-    public void J30_TheNotePanelShowsTheTestAchievement()
+    public void TheNotePanelShowsTheTestAchievement()
     {
         NewGameHome();
         OpenPhone("Btn_Note");
@@ -100,7 +100,7 @@ public class CallJobsTests : GameTest
     }
 
     [Fact]
-    public void J31_AFloatingValueRisesAndIsDestroyed()
+    public void AFloatingValueRisesAndIsDestroyed()
     {
         NewGame();
         Do("send Player/UI/Tips Show 加油", "wait 0.1");
@@ -114,7 +114,7 @@ public class CallJobsTests : GameTest
     }
 
     [Fact]
-    public void J32_APressOverTheTopPanelIsOverUIAndDoesNotWalk()
+    public void APressOverTheTopPanelIsOverUIAndDoesNotWalk()
     {
         NewGameHome();
         Do("mouse 1200 700 1");
@@ -126,7 +126,7 @@ public class CallJobsTests : GameTest
     }
 
     [Fact]
-    public void J33_SavedDataCallsClearMarkAndWriteBack()
+    public void SavedDataCallsClearMarkAndWriteBack()
     {
         NewGame();
         Do("send Player/GM reset");
@@ -147,7 +147,7 @@ public class CallJobsTests : GameTest
     }
 
     [Fact]
-    public void J34_ScreenEffectsPassTheImageFadeDoorsAndSetTheHitThreshold()
+    public void ScreenEffectsPassTheImageFadeDoorsAndSetTheHitThreshold()
     {
         NewGameHome();
         Assert.Equal(0.01f, Engine.FindPath("Player/UI/Panel_Top/Panel_Time/Glasses").GetComponent<Image>().alphaHitTestMinimumThreshold);

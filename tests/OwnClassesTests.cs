@@ -1,4 +1,4 @@
-// The game's own classes that the first commit lacked: WorldTimer, EventManager,
+// The game's own classes WorldTimer, EventManager,
 // AndroidFileHelper and CommonTool.MessageBox, as the game uses them.
 using System.IO;
 using UnityStub;

@@ -1,4 +1,4 @@
-// Jobs J1 to J5 of shared/jobs.md: splash, menu, new game, continue, loading.
+// Splash, menu, new game, continue, loading.
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -8,7 +8,7 @@ using Xunit;
 public class StartTests : GameTest
 {
     [Fact]
-    public void J1_SplashShowsTwoLogosThenTheMenu()
+    public void SplashShowsTwoLogosThenTheMenu()
     {
         Do("wait 1");
         Assert.True(Engine.FindPath("Launch/Logo1").activeSelf);
@@ -22,7 +22,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void J2_MenuMusicLoopsAndClicksPlayAtMostTenCopies()
+    public void MenuMusicLoopsAndClicksPlayAtMostTenCopies()
     {
         Do("wait 5");
         var bgm = Engine.FindPath("Audio/StartBGM").GetComponent<AudioSource>();
@@ -35,7 +35,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void J3_NewGameResetsTheTablesAndSavesTheStart()
+    public void NewGameResetsTheTablesAndSavesTheStart()
     {
         var tables = new[] { "BubInfo", "AttributeInfoList", "GoodsInfoList", "PlayerGoodsList" };
         var progress = new[] { ("\n1,0", "\n1,1"), ("2001,强壮,0", "2001,强壮,1"), ("pizza,30", "pizza,99"), ("id", "id\n1001") };
@@ -55,7 +55,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void J4_ContinueLoadsTheSaveOrSaysThereIsNone()
+    public void ContinueLoadsTheSaveOrSaysThereIsNone()
     {
         Do("wait 5", "click Canvas/Btn_LoadSave");
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
@@ -80,7 +80,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void J5_LoadingShowsThePlayerAndGoesHome()
+    public void LoadingShowsThePlayerAndGoesHome()
     {
         Do("wait 5", "click Canvas/Btn_Start", "click Canvas/Select/Btn_SelectOK", "wait 1.9");
         Time.timeScale = 4;   // several physics steps a frame

@@ -1,4 +1,4 @@
-// Jobs J20 to J27 of shared/jobs.md: phone, map, narration, weather, traits, plots, school report,
+// Phone, map, narration, weather, traits, plots, school report,
 // message box; then the rules they rest on.
 using System;
 using System.Globalization;
@@ -27,7 +27,7 @@ public class StoryJobsTests : GameTest
     string BubTable() => File.ReadAllText(Path.Combine(Dir, "BubInfo.csv"));
 
     [Fact]
-    public void J20_PhoneOpensItsPanelsListsTraitsAndGrades()
+    public void PhoneOpensItsPanelsListsTraitsAndGrades()
     {
         NewGameHome();
         AttributeInfo._instance.GetAttributeById(2001);
@@ -56,7 +56,7 @@ public class StoryJobsTests : GameTest
     }
 
     [Fact]
-    public void J21_MapShowsOnlyTheCurrentScenesPointBobbingAndCloses()
+    public void MapShowsOnlyTheCurrentScenesPointBobbingAndCloses()
     {
         NewGameHome();
         AttributeInfo._instance.GetAttributeById(2003);
@@ -73,7 +73,7 @@ public class StoryJobsTests : GameTest
     }
 
     [Fact]
-    public void J22_NarrationPlaysOnceByTimePlaceAndCall()
+    public void NarrationPlaysOnceByTimePlaceAndCall()
     {
         NewGameHome();
         Do("wait 10");
@@ -103,7 +103,7 @@ public class StoryJobsTests : GameTest
     }
 
     [Fact]
-    public void J23_EachDayANewWeatherRainShownOnlyOnRainyDays()
+    public void EachDayANewWeatherRainShownOnlyOnRainyDays()
     {
         (Screen.width, Screen.height) = (1024, 768);
         try { NewGameHome(); }
@@ -124,7 +124,7 @@ public class StoryJobsTests : GameTest
     }
 
     [Fact]
-    public void J24_TraitChangesStatsAndEfficienciesAndIsWrittenOnSleep()
+    public void TraitChangesStatsAndEfficienciesAndIsWrittenOnSleep()
     {
         CultureInfo.CurrentCulture = new CultureInfo("de-DE");   // a comma before decimals
         NewGameHome();
@@ -142,7 +142,7 @@ public class StoryJobsTests : GameTest
     }
 
     [Fact]
-    public void J25_MonthlyMoneyAndTestAndFirstVisitBoxes()
+    public void MonthlyMoneyAndTestAndFirstVisitBoxes()
     {
         NewGameHome();
         Assert.Contains("Title = 背景提示", Show());
@@ -161,7 +161,7 @@ public class StoryJobsTests : GameTest
     }
 
     [Fact]
-    public void J26_MonthlyTestShowsTheReport()
+    public void MonthlyTestShowsTheReport()
     {
         NewGameHome();
         At(4, 22, 7);
@@ -176,7 +176,7 @@ public class StoryJobsTests : GameTest
     }
 
     [Fact]
-    public void J27_MessageBoxShowsItsTextsAndClosesWithAResult()
+    public void MessageBoxShowsItsTextsAndClosesWithAResult()
     {
         Do("wait 5", "click Canvas/Btn_LoadSave");
         Assert.Contains("UIMessage(Clone)/Title = 没有存档", Show());

@@ -1,4 +1,4 @@
-// Jobs J6 to J12 of shared/jobs.md: clock and calendar, lock screen, game speed, bars, tiredness,
+// Clock and calendar, lock screen, game speed, bars, tiredness,
 // walking, doors; then the rules they rest on.
 using System;
 using UnityEngine;
@@ -22,7 +22,7 @@ public class WorldJobsTests : GameTest
     }
 
     [Fact]
-    public void J06_CalendarAndClockShowTheDateThenTimeRuns()
+    public void CalendarAndClockShowTheDateThenTimeRuns()
     {
         NewGame();
         const string cal = Top + "Panel_Time/Calendar/", clock = Top + "Panel_Time/Clock/";
@@ -48,7 +48,7 @@ public class WorldJobsTests : GameTest
     }
 
     [Fact]
-    public void J07_LockScreenCountsDownPausesTimeAndSlidesAway()
+    public void LockScreenCountsDownPausesTimeAndSlidesAway()
     {
         Do("wait 5", "click Canvas/Btn_Start", "click Canvas/Select/Btn_SelectOK", "wait 1");
         Assert.Equal("距离高考还有50天", Txt("Player/UI/ScreenSaver/DataText"));
@@ -67,7 +67,7 @@ public class WorldJobsTests : GameTest
     }
 
     [Fact]
-    public void J08_GlassesKeysAndButtonsSetTheSpeed()
+    public void GlassesKeysAndButtonsSetTheSpeed()
     {
         Home();
         var player = Player._instance;
@@ -96,7 +96,7 @@ public class WorldJobsTests : GameTest
     }
 
     [Fact]
-    public void J09_BarsMoneyAndFeedbackWordsShowChangesAndHide()
+    public void BarsMoneyAndFeedbackWordsShowChangesAndHide()
     {
         Home();
         GameManager.Instance.UpdateMoney(-30);
@@ -120,7 +120,7 @@ public class WorldJobsTests : GameTest
     }
 
     [Fact]
-    public void J10_VitalityAndSpiritDropEachThirtyGameMinutes()
+    public void VitalityAndSpiritDropEachThirtyGameMinutes()
     {
         Home();
         for (int expected = 99; expected >= 98; expected--)
@@ -133,7 +133,7 @@ public class WorldJobsTests : GameTest
     }
 
     [Fact]
-    public void J11_PlayerWalksOnKeysAndMouseButNotOverTheTopPanel()
+    public void PlayerWalksOnKeysAndMouseButNotOverTheTopPanel()
     {
         Home();
         var player = Go("Player");
@@ -157,7 +157,7 @@ public class WorldJobsTests : GameTest
     }
 
     [Fact]
-    public void J12_DoorsFadeAndLoadTheNextScene()
+    public void DoorsFadeAndLoadTheNextScene()
     {
         Home();
         Do("key RightArrow 1.5", "wait 1");
