@@ -130,8 +130,8 @@ public class BagControl : MonoBehaviour
     // 删除物品
     public void DeleteGoods(int GoodsIdByBag)
     {
-        int flag = bagGo.GetComponent<BagItem>().bagGrids[GoodsIdByBag].GetComponentsInChildren<GoodsItem>().Length;
-        if (flag > 0)
+        int goodsCount = bagGo.GetComponent<BagItem>().bagGrids[GoodsIdByBag].GetComponentsInChildren<GoodsItem>().Length;
+        if (goodsCount > 0)
         {
             Destroy(bagGo.GetComponent<BagItem>().bagGrids[GoodsIdByBag].GetComponentsInChildren<GoodsItem>()[0].gameObject);
         }

@@ -44,19 +44,19 @@ public class GameWeather : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        int _d = WorldTimer.WorldDate.day;
-        if (m_day != _d) {
-            m_day = _d;
+        int day = WorldTimer.WorldDate.day;
+        if (m_day != day) {
+            m_day = day;
             // Integer Random.Range excludes its maximum, so the roll is 0..69: 0..39 gives index
             // 0, 40..49 index 1, and 50..69 index 2, a weighting of 40:10:20.
-            int _temp = UnityEngine.Random.Range (0, m_weather_chance[m_weather_chance.Length - 1]);
+            int roll = UnityEngine.Random.Range (0, m_weather_chance[m_weather_chance.Length - 1]);
             for (int i = 0; i < m_weather_chance.Length; ++i) {
-                if (_temp < m_weather_chance[i]) {
+                if (roll < m_weather_chance[i]) {
                     m_weather = (WeatherType) i;
                     break;
                 }
             }
-            UnityEngine.Debug.Log (_temp);
+            UnityEngine.Debug.Log (roll);
         }
     }
 

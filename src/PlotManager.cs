@@ -81,27 +81,27 @@ public class PlotManager : MonoBehaviour
     {
         PlotList();
 
-        string tempStr = AndroidFileHelper.ReadFileOrCreat(PlotPath);
+        string all = AndroidFileHelper.ReadFileOrCreat(PlotPath);
 
-        if (tempStr != string.Empty)
+        if (all != string.Empty)
         {
-            string[] tempArr = tempStr.Split(new char[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
-            foreach (string s in tempArr)
+            string[] line = all.Split(new char[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
+            foreach (string s in line)
             {
-                string[] tempD = s.Split(',');
-                Plot_dic[tempD[0]].pst = (PlotStatusType)System.Enum.Parse(typeof(PlotStatusType), tempD[1]);
+                string[] field = s.Split(',');
+                Plot_dic[field[0]].pst = (PlotStatusType)System.Enum.Parse(typeof(PlotStatusType), field[1]);
             }
         }
     }
     public void SavePlot()
     {
-        string tempStr = null;
-        foreach(KeyValuePair<string,Plot> r in Plot_dic)
+        string all = null;
+        foreach(KeyValuePair<string,Plot> item in Plot_dic)
         {
-            Plot p = r.Value;
-            tempStr += p.name + "," + p.pst.ToString() + "\n";
+            Plot p = item.Value;
+            all += p.name + "," + p.pst.ToString() + "\n";
         }
-        AndroidFileHelper.WriteFile(PlotPath, tempStr);
+        AndroidFileHelper.WriteFile(PlotPath, all);
     }
 
     private void PlotList()

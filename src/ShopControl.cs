@@ -15,7 +15,7 @@ public class ShopControl : MonoBehaviour
     public GameObject Pizza_Money;
     public GameObject FisbBall_Money;
     private int money;
-    private Player gameManager;
+    private Player playerGo;
 
     private void Awake()
     {
@@ -23,13 +23,13 @@ public class ShopControl : MonoBehaviour
     }
     void Start()
     {
-        gameManager = GameObject.Find("Player").GetComponent<Player>();
+        playerGo = GameObject.Find("Player").GetComponent<Player>();
         Prompt = GameObject.Find("Prompt");
         Money = GameObject.Find("Money_num");
         Pizza_Money = GameObject.Find("Pizza_Price_num");
         FisbBall_Money = GameObject.Find("FishBall_Price_num");
         // Money is read once here and afterwards changed only by purchases made in this class.
-        money = gameManager.IntMoney;
+        money = playerGo.IntMoney;
         Money.GetComponent<updateText>().changeText(money.ToString());
         Pizza_Money.GetComponent<updateText>().changeText((30*InteractionControl._instance.discount).ToString());
         FisbBall_Money.GetComponent<updateText>().changeText((10*InteractionControl._instance.discount).ToString());

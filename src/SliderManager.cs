@@ -203,9 +203,9 @@ public class SliderManager : MonoBehaviour {
     /// <summary>
     /// 改变体力或精力数值
     /// </summary>
-    public void ChangeValue(float _normalIndex)
+    public void ChangeValue(float offset)
     {
-        float normal = this.floatNormalIndex + _normalIndex;
+        float normal = this.floatNormalIndex + offset;
 
         // Only the upper bound is enforced here, so a large negative delta can take the value
         // below zero.
