@@ -195,8 +195,7 @@ public class AudioCtrl : MonoBehaviour
     {
         // Resources.Load returns null when no asset exists at the path, and the cast yields null
         // for a non-clip asset; callers skip playback on null.
-        var src = Resources.Load(ResourcePath + audioname) as AudioClip;
-        return src;
+        return Resources.Load(ResourcePath + audioname) as AudioClip;
     }
 
     //播放结束

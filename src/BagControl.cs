@@ -65,8 +65,7 @@ public class BagControl : MonoBehaviour
         switch (bagGridsCount)
         {
             case 4:
-                bagGo = bagPrefabs[0];
-                bagGo = Instantiate(bagGo, transform);
+                bagGo = Instantiate(bagPrefabs[0], transform);
                 bagGo.name = "Bag";
                 break;           
         }
@@ -140,8 +139,7 @@ public class BagControl : MonoBehaviour
     private void ShowTips()
     {
         ErrorTips.SetActive(true);
-        int i = transform.childCount;
-        ErrorTips.transform.SetSiblingIndex(i - 1);
+        ErrorTips.transform.SetSiblingIndex(transform.childCount - 1);
     }
 
     public void CloseTips()

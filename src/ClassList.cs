@@ -15,7 +15,5 @@ public class ClassList : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        int t = WorldTimer.WorldDate.hour;
-
     }
 }

@@ -295,19 +295,15 @@ public class GameManager : MonoBehaviour
         {
             isCanInteract = true;
         }
-        bool temp = false;
-
         //消耗精神/体力
         if (floatSpirit_Normal + SubjectSpiritDValue * SubjectSpiritConsumptionDValue < 0
             || floatVitality_Normal + SubjectVitalityDValue * SubjectVitalityConsumptionDValue < 0)
             return false;
 
-        temp = UpdateSpirit(SubjectSpiritDValue * SubjectSpiritConsumptionDValue);
-        if (!temp)
+        if (!UpdateSpirit(SubjectSpiritDValue * SubjectSpiritConsumptionDValue))
             return false;
 
-        temp = UpdateVitality(SubjectVitalityDValue * SubjectVitalityConsumptionDValue);
-        if (!temp)
+        if (!UpdateVitality(SubjectVitalityDValue * SubjectVitalityConsumptionDValue))
             return false;
 
         //调整该科目成绩
@@ -374,21 +370,17 @@ public class GameManager : MonoBehaviour
         }
         isCanInteract = true;
         //消耗货币
-        bool temp = false;
         if (GetMoneyNum() + MoneyDValue < 0 || floatSpirit_Normal + SpiritDValue < 0 || floatVitality_Normal + VitalityDValue < 0)
             return false;
-        temp = UpdateMoney(MoneyDValue);
-        if (!temp)
+        if (!UpdateMoney(MoneyDValue))
             return false;
 
         //降低精力
-        temp = UpdateSpirit(SpiritDValue);
-        if (!temp)
+        if (!UpdateSpirit(SpiritDValue))
             return false;
 
         //降低体力
-        temp = UpdateVitality(VitalityDValue);
-        if (!temp)
+        if (!UpdateVitality(VitalityDValue))
             return false;
 
         //增加体力上限
@@ -425,21 +417,17 @@ public class GameManager : MonoBehaviour
         }
         isCanInteract = true;
         //消耗货币
-        bool temp = false;
         if (GetMoneyNum() + LibraryMoneyDValue < 0 || floatSpirit_Normal + LibrarySpiritDValue < 0 || floatVitality_Normal + LibraryVitalityDValue < 0)
             return false;
-        temp = UpdateMoney(LibraryMoneyDValue);
-        if (!temp)
+        if (!UpdateMoney(LibraryMoneyDValue))
             return false;
 
         //降低精力
-        temp = UpdateSpirit(LibrarySpiritDValue);
-        if (!temp)
+        if (!UpdateSpirit(LibrarySpiritDValue))
             return false;
 
         //降低体力
-        temp = UpdateVitality(LibraryVitalityDValue);
-        if (!temp)
+        if (!UpdateVitality(LibraryVitalityDValue))
             return false;
 
         //增加体力上限

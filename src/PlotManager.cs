@@ -65,8 +65,7 @@ public class PlotManager : MonoBehaviour
         {
             foreach(string d in dependencies)
             {
-                Plot tempP = Plot_dic[d];
-                newPlot.AddDependency(tempP);
+                newPlot.AddDependency(Plot_dic[d]);
             }
         }
     }

@@ -31,17 +31,13 @@ public class TestCamera : MonoBehaviour
         float height = 720;
         //2.计算设计分辨率的宽高比
         float a = height / width;  //0.5625
-        //3.计算实际分辨率
-        int width2 = Screen.height;
-        int height2 = Screen.width;
-
-        //4.计算实际分辨率的宽高比
-        float current = (float)Screen.height / (float)Screen.width; //0.75
-        //5.计算出视口的高度
+        //3.计算实际分辨率的宽高比
+        float current = (float)Screen.height / Screen.width; //0.75
+        //4.计算出视口的高度
         float viewHeight = height / (width / Screen.width * Screen.height);
-        //6.计算出视口的宽度
+        //5.计算出视口的宽度
         float viewWidth = width / (height / Screen.height * Screen.width);
-        //7.进行判断
+        //6.进行判断
         if (a <= current)   //宽度不够，那么以宽度为主
         {
             // Example: a 1920x1080 screen gives current 0.5625, equal to a, so this branch runs

@@ -35,7 +35,7 @@ public class Transfer : MonoBehaviour
             timer += Time.deltaTime;
             if (timer <= transferTime)
             {
-                fadeImage.color = new Color(0, 0, 0, Mathf.Abs(StartFade - (float)timer / (float)transferTime));
+                fadeImage.color = new Color(0, 0, 0, Mathf.Abs(StartFade - timer / transferTime));
             }
             else
             {

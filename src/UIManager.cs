@@ -190,14 +190,12 @@ public class UIManager : MonoBehaviour
     {
         // Both parts come from the last UpdateVitality or InitPlayerAttitude call, for example
         // "80/100".
-        string V_Str = floatVitality_Normal + "/" + floatVitality;
-        return V_Str;
+        return floatVitality_Normal + "/" + floatVitality;
     }
 
     public string GetSpiritStr()
     {
-        string S_Str = floatSpirit_Normal + "/" + floatSpirit;
-        return S_Str;
+        return floatSpirit_Normal + "/" + floatSpirit;
     }
 
     #region 反馈玩家文字显示
