@@ -105,11 +105,11 @@ public class PlotManager : MonoBehaviour
 
     private void PlotList()
     {
-        CreatePlot("MT", PlotType.Main, "MonthlyTest", new System.Action(() => 
+        CreatePlot("MT", PlotType.Main, "MonthlyTest", () =>
         {
-            Plot_class.Instance.Active(); }), null);
-        CreatePlot("GetMoney", PlotType.Main, string.Empty, new System.Action(() =>
+            Plot_class.Instance.Active(); }, null);
+        CreatePlot("GetMoney", PlotType.Main, string.Empty, () =>
         {
-            GameManager.Instance.UpdateMoney((int)(1000*InteractionControl._instance.GetMomeyPersent));}), null);
+            GameManager.Instance.UpdateMoney((int)(1000*InteractionControl._instance.GetMomeyPersent));}, null);
     }
 }
